@@ -124,7 +124,9 @@ public static class Host
     {
         if (!t.gameObject.activeSelf) return;
         var label = t.GetComponent<UILabel>();
-        Console.WriteLine(new string(' ', depth * 2) + t.name + (label != null ? ": " + label.text.Replace("\n", " / ") : ""));
+        var button = t.GetComponent<UIButton>();
+        Console.WriteLine(new string(' ', depth * 2) + t.name + (button != null && !button.isEnabled ? " (off)" : "")
+            + (label != null ? ": " + label.text.Replace("\n", " / ") : ""));
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1);
     }
 }

@@ -118,6 +118,7 @@ public class MenuManager : MonoBehaviour
 		
 		// ShowItem must run before selectedItem changes, because it treats selectedItem as the
 		// outgoing page.
+		buttonLock = true;
 		ShowItem (selectedItem - 1,true);
 		selectedItem-=1;
 		ArrowBtnCtr ();
@@ -131,6 +132,7 @@ public class MenuManager : MonoBehaviour
 		if (buttonLock) {
 			return;
 		}
+		buttonLock = true;
 		ShowItem (selectedItem + 1, true);
 		selectedItem+=1;
 		ArrowBtnCtr ();
@@ -362,6 +364,7 @@ public class MenuManager : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         ShowItem(selectedItem+1, true);
         selectedItem+=1;
+        ArrowBtnCtr();
     }
     //宣告顯示某個INDEX的物件
     void ShowItem(int idx,bool anim)
