@@ -113,7 +113,7 @@ public static class Host
         player.SendMessage("OnTriggerEnter2D", walls.transform.GetChild(0).GetComponent<Collider2D>());
     }
 
-    /// <summary>The stand-in renderer: the active objects, with their label texts.</summary>
+    /// <summary>The stand-in renderer: the active objects, with their places and label texts.</summary>
     static void Show()
     {
         Console.WriteLine("scene " + Engine.scene);
@@ -126,6 +126,7 @@ public static class Host
         var label = t.GetComponent<UILabel>();
         var button = t.GetComponent<UIButton>();
         Console.WriteLine(new string(' ', depth * 2) + t.name + (button != null && !button.isEnabled ? " (off)" : "")
+            + (t.localPosition.x != 0 || t.localPosition.y != 0 ? " at " + t.localPosition : "")
             + (label != null ? ": " + label.text.Replace("\n", " / ") : ""));
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), depth + 1);
     }

@@ -27,6 +27,20 @@ static class Play
         return output.ToString();
     }
 
+    /// <summary>The game scene in that mode, as the menu's start button leaves it.</summary>
+    public static void StartMode(int type)
+    {
+        PlayerPrefs.SetInt("type", type);
+        Do("scene game", "");
+    }
+
+    /// <summary>Plays on until the point label shows that many walls survived.</summary>
+    public static void PlayTo(int points)
+    {
+        for (int i = 0; i < 4000 && Text("pointLabel") != points.ToString(); i++) Host.Command("");
+        Assert.Equal(points.ToString(), Text("pointLabel"));
+    }
+
     public static GameObject Find(string name) => GameObject.Find(name);
     public static string Text(string name) => Find(name).GetComponent<UILabel>().text;
 }
