@@ -55,41 +55,27 @@ public class UIButton : MonoBehaviour
     public bool isEnabled { get => enabled && clickable; set => clickable = value; }
 }
 
-/// <summary>A change of value runs onChange once the slider has started; before, it is the starting value.</summary>
-public class UISlider : MonoBehaviour
+/// <summary>A change of value runs onChange once the widget has started; before, it is the starting value.</summary>
+public class UIValueWidget<T> : MonoBehaviour
 {
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    float current;
+    T current;
 
-    public float value
+    public T value
     {
         get => current;
         set
         {
-            if (current == value) return;
+            if (Equals(current, value)) return;
             current = value;
             if (started) EventDelegate.Execute(onChange);
         }
     }
 }
 
-/// <summary>A change of value runs onChange once the toggle has started; before, it is the starting value.</summary>
-public class UIToggle : MonoBehaviour
-{
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-    bool current;
+public class UISlider : UIValueWidget<float> { }
 
-    public bool value
-    {
-        get => current;
-        set
-        {
-            if (current == value) return;
-            current = value;
-            if (started) EventDelegate.Execute(onChange);
-        }
-    }
-}
+public class UIToggle : UIValueWidget<bool> { }
 
 public static class NGUITools
 {
