@@ -183,8 +183,9 @@ public static class Scenes
         Tween<TweenPosition>(grid).duration = 0.2f;
         for (int i = 0; i <= 7; i++)
         {
-            var page = i == 0 ? Make("00 description", grid) : i == 7 ? Make("07 ending", grid) : null;
-            if (page == null)
+            GameObject page;
+            if (i == 0 || i == 7) page = Make(i == 0 ? "00 description" : "07 ending", grid);
+            else
             {
                 var button = Button("0" + i + " mode", grid);
                 EventDelegate.Add(button.onClick, button.gameObject.AddComponent<StartSceneGm>().GameLoad);

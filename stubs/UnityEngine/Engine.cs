@@ -60,13 +60,12 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a script's message method if it has one; an exception is printed, as Unity logs it.</summary>
-        internal static bool Call(object target, string method, params object[] args)
+        internal static void Call(object target, string method, params object[] args)
         {
             var m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null || m.GetParameters().Length != args.Length) return false;
+            if (m == null || m.GetParameters().Length != args.Length) return;
             try { m.Invoke(target, args); }
             catch (TargetInvocationException e) { Console.WriteLine(e.InnerException); }
-            return true;
         }
 
         /// <summary>Awake for the behaviours of an active scene object and its children, once each.</summary>
