@@ -444,7 +444,7 @@ public class MenuManager : MonoBehaviour
     void Update()
     {
         //如果按返回鍵
-        if (Input.GetKey(KeyCode.Escape) && _CIGM.isAndroid)
+        if (Input.GetKeyDown(KeyCode.Escape) && _CIGM.isAndroid)
         {
             _CIGM._Plugins.Call("NativeBack");   
         }

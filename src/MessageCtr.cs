@@ -23,6 +23,8 @@ public class MessageCtr : MonoBehaviour
 	}
     public void ShowMessage(string message)
     {
+        // An earlier message's coroutine would slide this one away early.
+        StopAllCoroutines();
         StartCoroutine(ShowMessageExc(message));
     }
     IEnumerator ShowMessageExc(string message)

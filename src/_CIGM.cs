@@ -57,8 +57,8 @@ public class _CIGM : MonoBehaviour
     }
 	void Update()
 	{
-        // GetKey is true every frame while held, so NativeBack is called on each of those frames.
-        if (Input.GetKey(KeyCode.Escape) && isAndroid)
+        // GetKeyDown is true only on the frame of the press, so NativeBack is called once a press.
+        if (Input.GetKeyDown(KeyCode.Escape) && isAndroid)
         {
             _Plugins.Call("NativeBack");
         }

@@ -159,7 +159,7 @@ public class _GM : MonoBehaviour
 		startAudio.Play();
 
 		
-		// The flag is read only between walls; a running wall coroutine always finishes.
+		// The flag is read only between walls; a running wall coroutine finishes unless Restart stops it.
 		while(!isPlayerDie){
 			
 			yield return null;
@@ -187,6 +187,8 @@ public class _GM : MonoBehaviour
 	}
 
 	public void Restart(){
+		// Stops the dead round's wall loop, which may still wait on its last wall.
+		StopAllCoroutines();
 		// Removes walls left by the round that ended on death.
 		if(leftMap != null) Destroy(leftMap);
 		if(rightMap != null) Destroy(rightMap);
@@ -213,7 +215,7 @@ public class _GM : MonoBehaviour
 	}
 	
 	void Update(){
-		if(Input.GetKey(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			if(_CIGM.isAndroid){
 				_CIGM._Plugins.Call("NativeBack");
 			}

@@ -123,9 +123,11 @@ public class GameTests
     {
         Play.Boot(() => { PlayerPrefs.SetInt("open", 2); PlayerPrefs.SetInt("recode2", 50); });
         Play.StartMode(2);
-        Play.Do("hit", "wait 2", "click result", "wait 0.1");
+        // Restart while the dead round's first wall (1.6 s) still waits: only the new round's wall runs.
+        Play.Do("hit", "wait 1.2", "click result", "wait 1");
         Assert.Null(Play.Find("result"));
         Assert.NotNull(Play.Find("player"));
+        Assert.Equal(2, Play.Find("mapRoot").transform.childCount);
         Play.PlayTo(1);
         Assert.Contains("leaderboard LEADERBOARD_ID_2: 0", Play.Do("click rankingBtn"));
         Assert.Contains("activity: NativeBack", Play.Do("key escape"));

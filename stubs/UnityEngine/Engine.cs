@@ -40,6 +40,7 @@ namespace UnityEngine
         public static void Frame()
         {
             time += deltaTime;
+            Input.NextFrame();
             foreach (var op in loads.ToArray()) op.Step();
             var all = new List<MonoBehaviour>();
             foreach (var go in roots.ToArray()) Collect(go, all);

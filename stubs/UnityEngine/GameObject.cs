@@ -134,6 +134,8 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, new[] { value }));
         }
 
+        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
+
         public static void Destroy(GameObject obj) => obj.DestroyNow();
     }
 
