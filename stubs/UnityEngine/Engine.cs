@@ -40,7 +40,6 @@ namespace UnityEngine
         public static void Frame()
         {
             time += deltaTime;
-            Input.NextFrame();
             foreach (var op in loads.ToArray()) op.Step();
             var all = new List<MonoBehaviour>();
             foreach (var go in roots.ToArray()) Collect(go, all);
@@ -50,6 +49,7 @@ namespace UnityEngine
                 if (b.started && b.isActiveAndEnabled) Call(b, "Update");
             foreach (var c in coroutines.ToArray())
                 if (coroutines.Contains(c)) c.Step();
+            Input.EndFrame();
             if (pending != null) LoadScene(pending);
         }
 

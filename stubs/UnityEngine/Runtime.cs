@@ -1,7 +1,6 @@
 // Stand-in for Unity's runtime services (Unity is not on this machine): scenes, resources, saved
 // values, screen, input, camera, sound, animation and the small engine types the scripts name.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -88,15 +87,10 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         public static int touchCount => touches.Count;
         public static Touch GetTouch(int index) => touches[index];
-        static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+        static HashSet<KeyCode> lastFrame = new HashSet<KeyCode>();
         /// <summary>True on the first frame that the key is held.</summary>
-        public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-
-        internal static void NextFrame()
-        {
-            down = new HashSet<KeyCode>(keys.Except(held));
-            held = new HashSet<KeyCode>(keys);
-        }
+        public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastFrame.Contains(key);
+        internal static void EndFrame() => lastFrame = new HashSet<KeyCode>(keys);
         public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
         public static Vector3 mousePosition => new Vector3(0, 0);
