@@ -244,7 +244,7 @@ public class MenuManager : MonoBehaviour
             // Child 0 of each page is the unlocked view and child 1 the locked view.
             if (i <= stage)
             {
-                string a1="",a2="",a3="";
+                string modeLabel="",modeName="",modeDesc="";
                 // Copied because a for-loop variable is shared across iterations. A lambda
                 // capturing i would see its final value instead of this mode number.
                 int type = i;
@@ -256,45 +256,45 @@ public class MenuManager : MonoBehaviour
                 switch (i)
                 {
                     case 1:
-                        a1 = "-MOVE ONLY LEFT AND RIGHT-";
-                        a2 = "HORIZON MODE";
+                        modeLabel = "-MOVE ONLY LEFT AND RIGHT-";
+                        modeName = "HORIZON MODE";
                         // openScore is indexed from 0 for mode 1. The locked page of mode i reads
                         // the entry of mode i - 1.
-                        a3 = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
+                        modeDesc = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
                         break;
                     case 2:
-                        a1 = "-MOVE ONLY UP AND DOWN-";
-                        a2 = "VERTICAL MODE";
-                        a3 = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
+                        modeLabel = "-MOVE ONLY UP AND DOWN-";
+                        modeName = "VERTICAL MODE";
+                        modeDesc = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
                         break;
                     case 3:
-                        a1 = "-JUST MOVE FREE-";
-                        a2 = "FREE MODE";
-                        a3 = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
+                        modeLabel = "-JUST MOVE FREE-";
+                        modeName = "FREE MODE";
+                        modeDesc = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
                         break;
                     case 4:
-                        a1 = "-WALLS SPINING-";
-                        a2 = "SPIN MODE";
-                        a3 = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
+                        modeLabel = "-WALLS SPINING-";
+                        modeName = "SPIN MODE";
+                        modeDesc = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
                         break;
                     case 5:
-                        a1 = "-CENTER MOVE WITH A SPIN-";
-                        a2 = "MAD MODE";
-                        a3 = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
+                        modeLabel = "-CENTER MOVE WITH A SPIN-";
+                        modeName = "MAD MODE";
+                        modeDesc = "BEST SCORE " + _GM.openScore[i - 1] + " POINT\nNEXT MODE TO UNLOCK";
                         break;
                     case 6:
-                        a1 = "-SAVOUR HELL-";
-                        a2 = "HELL MODE";
-                        a3 = "BEST SCORE " + _GM.openScore[i - 1] +" POINT" + "\nLOOK AT THE ENDING";
+                        modeLabel = "-SAVOUR HELL-";
+                        modeName = "HELL MODE";
+                        modeDesc = "BEST SCORE " + _GM.openScore[i - 1] +" POINT" + "\nLOOK AT THE ENDING";
                         break;
                 }
                 
                 // Page 7 has no mode labels or start button, so only pages 1 to 6 are filled in.
                 if (i <= 6)
                 {
-                    openObj.transform.FindChild("23 ModeLabel").GetComponent<UILabel>().text = a1;
-                    openObj.transform.FindChild("24 ModeName").GetComponent<UILabel>().text = a2;
-                    openObj.transform.FindChild("40 desc").GetComponent<UILabel>().text = a3;
+                    openObj.transform.FindChild("23 ModeLabel").GetComponent<UILabel>().text = modeLabel;
+                    openObj.transform.FindChild("24 ModeName").GetComponent<UILabel>().text = modeName;
+                    openObj.transform.FindChild("40 desc").GetComponent<UILabel>().text = modeDesc;
                     var img = openObj.transform.FindChild("10 Point").gameObject.AddComponent<Animator>();
                     // Each mode has its own controller, anim/mode1 to anim/mode6.
                     img.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>("anim/mode" + i.ToString());
@@ -313,11 +313,11 @@ public class MenuManager : MonoBehaviour
                 items[i].transform.GetChild(0).gameObject.SetActive(false);
                 GameObject lockObj = items[i].transform.GetChild(1).gameObject;
                 lockObj.SetActive(true);
-                string a1=string.Empty;
+                string lockLabel=string.Empty;
                 // For page 1, i - 2 would be -1, so no unlock text is set there.
                 if (i > 1){
-                    a1= "SCORE " + _GM.openScore[i - 2] + " IN PREVIOUS MODE TO UNLOCK";
-                    lockObj.transform.FindChild("25 label").GetComponent<UILabel>().text = a1;
+                    lockLabel= "SCORE " + _GM.openScore[i - 2] + " IN PREVIOUS MODE TO UNLOCK";
+                    lockObj.transform.FindChild("25 label").GetComponent<UILabel>().text = lockLabel;
                 }
                 
                 
