@@ -73,23 +73,23 @@ public class PlayerTouchController : MonoBehaviour
         }
         if (isMouseDrag && !isAndroid)
         {
-            var a = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            var b = transform.position;
+            var mousePoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            var newPosition = transform.position;
 
             if (moveType == MoveX)
             {
-                b.x = a.x;
+                newPosition.x = mousePoint.x;
             }
             else if (moveType == MoveY)
             {
-                b.y = a.y;
+                newPosition.y = mousePoint.y;
             }
             else if (moveType == MoveXY)
             {
-                b.x = a.x;
-                b.y = a.y;
+                newPosition.x = mousePoint.x;
+                newPosition.y = mousePoint.y;
             }
-            transform.position = b;
+            transform.position = newPosition;
         }
     }
 

@@ -64,9 +64,9 @@ public class _CIGM : MonoBehaviour
         }
 	}
 
-    GameObject LoadPrefab(int r, string type)
+    GameObject LoadPrefab(int stage, string type)
     {
-        string resourceName = "Prefabs/map" + r.ToString() + type;
+        string resourceName = "Prefabs/map" + stage.ToString() + type;
         return Resources.Load<GameObject>(resourceName);
     }
 }

@@ -588,9 +588,9 @@ public class _GM : MonoBehaviour
 		tx.depth = 7;
 		// Red is kept at 0.5 or more; the child sprite copies the colour and depth.
 		tx.color = new Color(Random.Range(0.5F, 1.0F), Random.value, Random.value, 1F);
-		UISprite a = tx.gameObject.GetComponentInChildren<UISprite>();
-		a.depth = tx.depth;
-		a.color = tx.color;
+		UISprite sprite = tx.gameObject.GetComponentInChildren<UISprite>();
+		sprite.depth = tx.depth;
+		sprite.color = tx.color;
 	}
 
 	/// <summary>
