@@ -20,9 +20,7 @@ public class LoadingGm : MonoBehaviour
 			while (!async.isDone)//当场景没有加载完毕
 			{
 				// Progress runs 0 to 1, so 0.456 becomes 45.6 and shows as 46.
-				float p = async.progress * 100;
-				int pRounded = Mathf.RoundToInt(p);
-				textScript.text = pRounded.ToString();
+				textScript.text = Mathf.RoundToInt(async.progress * 100).ToString();
 				Debug.Log("progress:" + async.progress);
                 
 				ScriptPercent.value = async.progress;

@@ -428,8 +428,7 @@ public class _GM : MonoBehaviour
 		// openScore. Example: 8 points in mode 1 unlocks mode 2.
 		bool resultVal = curOpen == gameType && ! (openScore[gameType - 1] > point);
 		if(resultVal && set){
-			int next = gameType + 1;
-			PlayerPrefs.SetInt("open",next);
+			PlayerPrefs.SetInt("open",gameType + 1);
 		}
 		return resultVal;
 	}
